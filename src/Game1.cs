@@ -9,7 +9,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 using SkinnedModel;
 #endregion
 
@@ -152,8 +151,7 @@ namespace _3D_Platformer
             graphics.PreferredBackBufferHeight = 720;
             graphics.PreferredBackBufferWidth = 1280;
             // Shader model 2.0 is the minimum the loaded effects are run against.
-            graphics.MinimumVertexShaderProfile = ShaderProfile.VS_2_0;
-            graphics.MinimumPixelShaderProfile = ShaderProfile.PS_2_0;
+            graphics.GraphicsProfile = GraphicsProfile.Reach;
             graphics.IsFullScreen = true;
             saveGame = new SaveGame(this);
             audioManager = new AudioManager();
@@ -253,13 +251,13 @@ namespace _3D_Platformer
         {
             // Culling is off so both faces write depth into the shadow map. It is restored to
             // counter-clockwise culling afterwards for the normal draws.
-            GraphicsDevice.RenderState.CullMode = CullMode.None;
+            GraphicsDevice.RasterizerState = RasterizerState.CullNone;
             // Render all models into the shadow map
             shadowMap.Begin(GraphicsDevice);
             // The shadow sphere is placed at the player, so it casts the player's shadow.
             shadowMap.Draw(model, Matrix.CreateTranslation(Player.Position));
             shadowMap.End();
-            GraphicsDevice.RenderState.CullMode = CullMode.CullCounterClockwiseFace;
+            GraphicsDevice.RasterizerState = RasterizerState.CullCounterClockwise;
         }
         //Creates the shadow map, direction from which the shadows are cast
         private void UpdateLight()
@@ -331,7 +329,7 @@ namespace _3D_Platformer
 
                     //Play it
                     currentMusic.Play();
-                    if (oldMusic != null) oldMusic.Dispose();
+                    if (oldMusic != null) { oldMusic.Stop(AudioStopOptions.Immediate); oldMusic.Dispose(); }
                 }
                 //Music has already been set to this track
                 else if (currentMusic == value)
@@ -347,7 +345,7 @@ namespace _3D_Platformer
 
                     //Play current music
                     currentMusic.Play();
-                    if (oldMusic != null) oldMusic.Dispose();
+                    if (oldMusic != null) { oldMusic.Stop(AudioStopOptions.Immediate); oldMusic.Dispose(); }
                 }
             }
         }
@@ -685,7 +683,7 @@ namespace _3D_Platformer
                 if (ShowHUD)
                 {
                     //Draw the HUD in front of everything else using spritebatch
-                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.SaveState);
+                    spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
                     // The HUD is drawn last in the playing state, so it stays in front of the 3D
                     // scene.
                     spriteBatch.Draw(HUD, new Vector2(0, -20), new Color(Color.White, 192));
@@ -708,7 +706,7 @@ namespace _3D_Platformer
             //If the fadeAlpha isn't 0 (totally clear), draw the fadescreen.
             if (fadeAlpha != 0)
             {
-                spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.SaveState);
+                spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
                 // The overlay is drawn after every state, so it covers whatever was drawn,
                 // including menus.
                 spriteBatch.Draw(fadeTexture, new Rectangle(0, 0, 1280, 720), new Color(Color.White, fadeAlpha));
@@ -1124,7 +1122,6 @@ namespace _3D_Platformer
                     currentEffect.Parameters["Rim_Color"].SetValue(CurrentLevel.RimLightColour.ToVector4());
                     currentEffect.Parameters["Opacity"].SetValue(entity3D.Opacity);
                     // Parameter changes are committed before the mesh is drawn.
-                    currentEffect.CommitChanges();
                 }
                 mesh.Draw();
             }

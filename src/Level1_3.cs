@@ -1,8 +1,5 @@
 namespace _3D_Platformer {
     using Microsoft.Xna.Framework;
-    using Models;
-    using Scenery;
-    using Scenery.FactoryDesigns;
  
     /// <summary>
     /// Grass level. The player starts on the lowest pad at (-1100, 550, 3000) and climbs to the

@@ -2,8 +2,6 @@ namespace _3D_Platformer {
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Graphics;
 
-    using Models;
-    using Scenery;
 
     /// <summary>
     /// Lava level. The route runs along -Z, then +X along z = -2000, climbs near x = 4550, comes

@@ -4,7 +4,6 @@ namespace _3D_Platformer
     using System;
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Input;
-    using Models;
     #endregion
 
     /// <summary>

@@ -7,6 +7,8 @@ namespace _3D_Platformer
         {
             using (Game1 game = new Game1())
             {
+                // No pad here: the keyboard drives a virtual one (stubs/VirtualGamePad.cs).
+                game.Components.Add(new VirtualGamePad(game));
                 game.Run();
             }
         }

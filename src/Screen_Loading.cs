@@ -61,7 +61,7 @@ namespace _3D_Platformer
 
         public override void customDraw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
             spriteBatch.Draw(loading, Vector2.Zero, Color.White);
             spriteBatch.End();
         }

@@ -68,7 +68,7 @@ namespace _3D_Platformer
 
         public override void customDraw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
             
             spriteBatch.Draw(pause, Vector2.Zero, Color.White);
 

@@ -116,7 +116,7 @@ namespace _3D_Platformer
 
         public override void customDraw(SpriteBatch spriteBatch)
         {
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Immediate, SaveStateMode.SaveState);
+            spriteBatch.Begin(SpriteSortMode.Immediate, BlendState.NonPremultiplied);
 
             spriteBatch.Draw(montage, new Vector2(montageXPos, 5), Color.White);
             spriteBatch.Draw(title, Vector2.Zero, Color.White);
