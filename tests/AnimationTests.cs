@@ -39,7 +39,7 @@ namespace _3D_Platformer.Tests
         public void J5k_ThePlayerIdlesRunsAndJumps()
         {
             SkinningData data = (SkinningData)Game1.Player.Model.Tag;
-            Arena(200, () => game.factory.makeWorld_Grass_4x4(Vector3.Zero));
+            Arena(200, () => game.factory.makeWorld_Grass_10x6(Vector3.Zero));
             f.Frames(20);
             Assert.Same(data.AnimationClips["Idle"], Game1.Player.AnimationPlayer.CurrentClip);
 

@@ -98,6 +98,8 @@ namespace _3D_Platformer.Tests
                 Game1.Player.Teleport(new Vector3(0, playerY, 0));
                 Game1.Player.Velocity = Vector3.Zero;
             });
+            // One frame for the player to find itself in the air.
+            f.Frames(1);
         }
 
         [Fact]
