@@ -473,38 +473,35 @@ namespace _3D_Platformer
         }
 
         /// <summary>
-        /// Revives a spare bomb at the launcher; with none spare, nothing is fired.
+        /// Revives a spare bomb of the kind at the launcher; with none spare, nothing is fired.
         /// </summary>
-        public void launchBomb_100(Vector3 position, Vector3 velocity, int maxDistance)
+        private T reviveBomb<T>(Vector3 position, Vector3 velocity) where T : Platform
         {
             foreach (Entity3D entity in Entities)
             {
-                Platform_Bomb_100 bomb = entity as Platform_Bomb_100;
-                if (bomb != null && !bomb.Alive)
+                if (entity is T && !entity.Alive)
                 {
-                    bomb.Teleport(position);
-                    bomb.Velocity = velocity;
-                    bomb.maxDistance = maxDistance;
-                    bomb.Alive = true;
-                    return;
+                    entity.Teleport(position);
+                    entity.Velocity = velocity;
+                    entity.Alive = true;
+                    return (T)entity;
                 }
             }
+            return null;
+        }
+
+        public void launchBomb_100(Vector3 position, Vector3 velocity, int maxDistance)
+        {
+            Platform_Bomb_100 bomb = reviveBomb<Platform_Bomb_100>(position, velocity);
+            if (bomb != null)
+                bomb.maxDistance = maxDistance;
         }
 
         public void launchBomb_200(Vector3 position, Vector3 velocity, int maxDistance)
         {
-            foreach (Entity3D entity in Entities)
-            {
-                Platform_Bomb_200 bomb = entity as Platform_Bomb_200;
-                if (bomb != null && !bomb.Alive)
-                {
-                    bomb.Teleport(position);
-                    bomb.Velocity = velocity;
-                    bomb.maxDistance = maxDistance;
-                    bomb.Alive = true;
-                    return;
-                }
-            }
+            Platform_Bomb_200 bomb = reviveBomb<Platform_Bomb_200>(position, velocity);
+            if (bomb != null)
+                bomb.maxDistance = maxDistance;
         }
 
         /// <summary>
