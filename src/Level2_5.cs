@@ -32,11 +32,12 @@ namespace _3D_Platformer
 
             //Crossfire: the Forward belts carry the player on toward the block at z -2250 while
             // the launchers fire across them; the 200 bombs at y 450 cover the belt tops at 350.
+            // The two lines of fire are 450 apart, so the player can wait between them.
             game.factory.makeWorld_Conveyor_3x1x3_Forward(new Vector3(0, 300, -1300));
             game.factory.makeWorld_Conveyor_3x1x3_Forward(new Vector3(0, 300, -1600));
             game.factory.makeWorld_Conveyor_3x1x3_Forward(new Vector3(0, 300, -1900));
             game.factory.makeLauncher_Right_200(new Vector3(-600, 450, -1450), 6, 1200, 1600);
-            game.factory.makeLauncher_Left_200(new Vector3(600, 450, -1750), 6, 1200, 1600);
+            game.factory.makeLauncher_Left_200(new Vector3(600, 450, -1900), 6, 1200, 1600);
             game.factory.makeWorld_Metal_3x3x3(new Vector3(0, 200, -2250));
 
             // One lift rises from 350 to 600 while the other sinks from 850 to 600, so they meet
@@ -50,11 +51,12 @@ namespace _3D_Platformer
             game.factory.makeWorld_Metal_4x1x2(new Vector3(900, 800, -2750));
             game.factory.makeWorld_Metal_4x1x2(new Vector3(900, 800, -2950));
             game.factory.makeWorld_Metal_4x1x2(new Vector3(900, 800, -3150));
+            // The bombs leave a gap of 200 between them to change lanes in.
             game.factory.makeBombStatic_200(new Vector3(800, 950, -2650));
-            game.factory.makeBombStatic_200(new Vector3(1000, 950, -2950));
+            game.factory.makeBombStatic_200(new Vector3(1000, 950, -3050));
             // Fires +z down the x 1000 lane, the one the player must take to pass the first bomb.
-            // Bombs come 900 apart and stop 1000 on, at z -2500, short of the block at z -2250.
-            game.factory.makeLauncher_Back_200(new Vector3(1000, 950, -3500), 5, 1000, 3000);
+            // Bombs come 1350 apart and stop 1000 on, at z -2500, short of the block at z -2250.
+            game.factory.makeLauncher_Back_200(new Vector3(1000, 950, -3500), 5, 1000, 4500);
 
             game.factory.makeWorld_Metal_3x3x3(new Vector3(450, 700, -3150));
             // Waits for the player and rises 500, to the level of the last block.
