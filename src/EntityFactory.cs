@@ -13,10 +13,12 @@ namespace _3D_Platformer
     public class EntityFactory
     {
         /// <summary>
-        /// Flat tiles (grass, snow) are this thick; bridges are thin planks.
+        /// Flat tiles (grass, snow) are this thick, as the layouts stack them every 400 and set
+        /// pads, blocks and clouds on their tops 200 above their centres. Bridges are one cell
+        /// thick: set 150 above the tiles they join, their tops are level with the tile tops.
         /// </summary>
-        private const float TILE_HEIGHT = 300f;
-        private const float BRIDGE_HEIGHT = 20f;
+        private const float TILE_HEIGHT = 400f;
+        private const float BRIDGE_HEIGHT = 100f;
         /// <summary>
         /// Units a conveyor moves a player standing on it each frame.
         /// </summary>

@@ -32,7 +32,8 @@ namespace _3D_Platformer.Tests
             f.Frames(45);
             Assert.Equal(GameState.Playing, game.GameState);
             Assert.True(Math.Abs(Game1.Player.Position.X - start.X) < 1 && Math.Abs(Game1.Player.Position.Z - start.Z) < 1);
-            Assert.InRange(Game1.Player.Position.Y, start.Y - 110, start.Y);
+            // Some stages start the player's centre on the tile top: it is pushed up onto it.
+            Assert.InRange(Game1.Player.Position.Y, start.Y - 110, start.Y + 50);
             Assert.Equal(0, Game1.Player.Velocity.Y);
         }
 
@@ -103,23 +104,38 @@ namespace _3D_Platformer.Tests
         }
 
         [Fact]
-        public void J5c_ThePlayerLandsOnAPlatformAndIsPushedOutOfWalls()
+        public void J5c_ThePlayerLandsOnAPlatformIsPushedOutOfWallsAndWalksOverABridge()
         {
             Arena(400, () =>
             {
                 game.factory.makeWorld_Grass_4x4(Vector3.Zero);
-                game.factory.makeWorld_Metal_2x2x2(new Vector3(300, 250, 0));
+                game.factory.makeWorld_Metal_2x2x2(new Vector3(300, 300, 0));
             });
             f.Frames(60);
-            Assert.InRange(Game1.Player.Position.Y, 199, 201);
+            Assert.InRange(Game1.Player.Position.Y, 249, 251);
             Assert.Equal(0, Game1.Player.Velocity.Y);
 
             // Running into the metal block stops at its face.
             f.Run(() => f.Pad.SetLeftStick(new Vector2(1, 0)));
-            f.Run(() => Game1.Player.Teleport(new Vector3(0, 200, 0)));
+            f.Run(() => Game1.Player.Teleport(new Vector3(0, 250, 0)));
             f.Frames(60);
             f.Run(() => f.Pad.SetLeftStick(Vector2.Zero));
             Assert.True(Game1.Player.MaxX <= 200.5f, "the player is inside the wall");
+
+            // A bridge set 150 above the tiles it joins is walked onto and off again, running
+            // there and creeping back.
+            Arena(300, () =>
+            {
+                game.factory.makeWorld_Grass_4x4(Vector3.Zero);
+                game.factory.makeWorld_Bridge_6x2(new Vector3(500, 150, 0));
+                game.factory.makeWorld_Grass_4x4(new Vector3(1000, 0, 0));
+            });
+            f.Run(() => f.Pad.SetLeftStick(new Vector2(1, 0)));
+            Assert.True(f.FramesUntil(() => Game1.Player.Position.X > 950, 400), "stopped at " + Game1.Player.Position);
+            f.Run(() => f.Pad.SetLeftStick(new Vector2(-0.5f, 0)));
+            Assert.True(f.FramesUntil(() => Game1.Player.Position.X < 50, 900), "stopped at " + Game1.Player.Position);
+            f.Run(() => f.Pad.SetLeftStick(Vector2.Zero));
+            Assert.InRange(Game1.Player.Position.Y, 249, 251);
         }
 
         [Fact]
