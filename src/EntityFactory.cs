@@ -57,12 +57,13 @@ namespace _3D_Platformer
         }
 
         /// <summary>
-        /// A moving platform keeps travelling its path while loop is set; otherwise it runs its path
-        /// once and jumps back to the start (Platform_Moving's oneShot).
+        /// oneShot as in makeMoving_wOffset: without it the platform travels its path there and
+        /// back, waiting for the player when the stage asks; with it, it runs its path and jumps
+        /// back to the start (Platform_Moving's oneShot).
         /// </summary>
-        private void makeMoving(string name, Vector3 dimensions, PlatformType platformType, Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool loop)
+        private void makeMoving(string name, Vector3 dimensions, PlatformType platformType, Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot)
         {
-            if (loop)
+            if (!oneShot)
                 Entities.Add(new Platform_Moving(position, load(name), dimensions, platformType, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, game));
             else
                 Entities.Add(new Platform_Moving(position, load(name), dimensions, platformType, movePos2, movePos3, movePos4, moveSpeed, restTime, 0f, true, game));
@@ -316,44 +317,44 @@ namespace _3D_Platformer
             make("Cloud_400x50x200", new Vector3(400, 50, 200), PlatformType.Normal, position);
         }
 
-        public void makeWorld_Block_2x1x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool loop = true)
+        public void makeWorld_Block_2x1x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
         {
-            makeMoving("Block_2x1x2", new Vector3(200, 100, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, loop);
+            makeMoving("Block_2x1x2", new Vector3(200, 100, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
         }
 
-        public void makeWorld_Block_2x2x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool loop = true)
+        public void makeWorld_Block_2x2x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
         {
-            makeMoving("Block_2x2x2", new Vector3(200, 200, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, loop);
+            makeMoving("Block_2x2x2", new Vector3(200, 200, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
         }
 
-        public void makeWorld_Block_2x2x4_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool loop = true)
+        public void makeWorld_Block_2x2x4_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
         {
-            makeMoving("Block_2x2x4", new Vector3(200, 200, 400), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, loop);
+            makeMoving("Block_2x2x4", new Vector3(200, 200, 400), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
         }
 
-        public void makeWorld_Block_2x6x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool loop = true)
+        public void makeWorld_Block_2x6x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
         {
-            makeMoving("Block_2x6x2", new Vector3(200, 600, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, loop);
+            makeMoving("Block_2x6x2", new Vector3(200, 600, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
         }
 
-        public void makeWorld_Block_3x1x3_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool loop = true)
+        public void makeWorld_Block_3x1x3_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
         {
-            makeMoving("Block_3x1x3", new Vector3(300, 100, 300), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, loop);
+            makeMoving("Block_3x1x3", new Vector3(300, 100, 300), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
         }
 
-        public void makeWorld_Block_4x2x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool loop = true)
+        public void makeWorld_Block_4x2x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
         {
-            makeMoving("Block_4x2x2", new Vector3(400, 200, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, loop);
+            makeMoving("Block_4x2x2", new Vector3(400, 200, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
         }
 
-        public void makeWorld_Bouncy_2x1x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool loop = true)
+        public void makeWorld_Bouncy_2x1x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
         {
-            makeMoving("Bouncy_2x1x2", new Vector3(200, 100, 200), PlatformType.Bouncy, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, loop);
+            makeMoving("Bouncy_2x1x2", new Vector3(200, 100, 200), PlatformType.Bouncy, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
         }
 
-        public void makeWorld_MetalPlatform_3x3x3_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool loop = true)
+        public void makeWorld_MetalPlatform_3x3x3_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
         {
-            makeMoving("MetalPlatform_3x3x3", new Vector3(300, 300, 300), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, loop);
+            makeMoving("MetalPlatform_3x3x3", new Vector3(300, 300, 300), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
         }
 
         public void makeWorld_Block_2x2x4_Moving_wOffset(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, float moveSpeed, float restTime, float offsetTime, bool oneShot)

@@ -37,7 +37,7 @@ namespace _3D_Platformer
             // Waits beside the 8x4x4 with its top level with the rock (200), then carries the
             // player 600 over the pool.
             game.factory.makeWorld_Block_4x2x2_Moving(new Vector3(0, 100, -2000), new Vector3(0, 100, -2600),
-                Vector3.Zero, Vector3.Zero, true, 3f, 1000f, loop: true);
+                Vector3.Zero, Vector3.Zero, true, 3f, 1000f);
             game.factory.makeWorld_Rock_4x4x4(new Vector3(0, 0, -2900));
 
             // Two steps of 100 up to the last rock.

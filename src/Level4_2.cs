@@ -35,9 +35,9 @@ namespace _3D_Platformer
             game.factory.makeWorld_Lava_4x4x4(new Vector3(600, 0, -1350));
             game.factory.makeWorld_Lava_4x4x4(new Vector3(1000, 0, -1350));
             game.factory.makeWorld_Block_2x6x2_Moving(new Vector3(600, -50, -1350), new Vector3(600, 150, -1350),
-                Vector3.Zero, Vector3.Zero, false, 3f, 750f, loop: true);
+                Vector3.Zero, Vector3.Zero, false, 3f, 750f);
             game.factory.makeWorld_Block_2x6x2_Moving(new Vector3(1000, 150, -1350), new Vector3(1000, -50, -1350),
-                Vector3.Zero, Vector3.Zero, false, 3f, 750f, loop: true);
+                Vector3.Zero, Vector3.Zero, false, 3f, 750f);
             game.factory.makeWorld_Rock_4x4x4(new Vector3(1400, 0, -1350));
 
             // Steps of 100 up to the 3x4x3 at 450.
@@ -50,7 +50,7 @@ namespace _3D_Platformer
             // the pool (top 100).
             game.factory.makeWorld_Lava_8x4x4(new Vector3(1400, -100, -2900));
             game.factory.makeWorld_Block_4x2x2_Moving(new Vector3(1400, 350, -2650), new Vector3(1400, 350, -3150),
-                Vector3.Zero, Vector3.Zero, false, 3f, 1000f, loop: true);
+                Vector3.Zero, Vector3.Zero, false, 3f, 1000f);
             game.factory.makeWorld_Rock_4x4x4(new Vector3(1400, 250, -3450));
 
             game.factory.makeWorld_Rock_3x4x3(new Vector3(1400, 350, -3900));

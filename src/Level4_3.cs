@@ -35,20 +35,20 @@ namespace _3D_Platformer
             game.factory.makeWorld_Lava_4x4x8(new Vector3(1300, 400, -1300));
             game.factory.makeWorld_Lava_4x4x8(new Vector3(1300, 400, -2100));
             game.factory.makeWorld_Block_2x2x4_Moving(new Vector3(1000, 300, -1100), new Vector3(1200, 300, -1100),
-                Vector3.Zero, Vector3.Zero, false, 4f, 1500f, loop: true);
+                Vector3.Zero, Vector3.Zero, false, 4f, 1500f);
             game.factory.makeWorld_Block_4x2x2_Moving(new Vector3(900, 300, -1400), new Vector3(1100, 300, -1400),
-                Vector3.Zero, Vector3.Zero, false, 4f, 1500f, loop: true);
+                Vector3.Zero, Vector3.Zero, false, 4f, 1500f);
             game.factory.makeWorld_Block_2x2x4_Moving(new Vector3(1000, 300, -1700), new Vector3(1200, 300, -1700),
-                Vector3.Zero, Vector3.Zero, false, 4f, 1500f, loop: true);
+                Vector3.Zero, Vector3.Zero, false, 4f, 1500f);
             game.factory.makeWorld_Block_4x2x2_Moving(new Vector3(900, 300, -2000), new Vector3(1100, 300, -2000),
-                Vector3.Zero, Vector3.Zero, false, 4f, 1500f, loop: true);
+                Vector3.Zero, Vector3.Zero, false, 4f, 1500f);
             game.factory.makeWorld_Block_2x2x4_Moving(new Vector3(1000, 300, -2300), new Vector3(1200, 300, -2300),
-                Vector3.Zero, Vector3.Zero, false, 4f, 1500f, loop: true);
+                Vector3.Zero, Vector3.Zero, false, 4f, 1500f);
             game.factory.makeWorld_Rock_4x4x4(new Vector3(1000, 200, -2700));
 
             // Waits for the player; its top rises from 400, level with the rock, to 800.
             game.factory.makeWorld_Block_2x6x2_Moving(new Vector3(1000, 100, -3000), new Vector3(1000, 500, -3000),
-                Vector3.Zero, Vector3.Zero, true, 3f, 1000f, loop: true);
+                Vector3.Zero, Vector3.Zero, true, 3f, 1000f);
             game.factory.makeWorld_Rock_3x4x3(new Vector3(1000, 600, -3350));
             game.factory.makeWorld_Lava_3x3x3(new Vector3(1300, 650, -3350));
             game.factory.makeEndZone_2x2x2(new Vector3(1000, 900, -3350));

@@ -168,10 +168,19 @@ namespace _3D_Platformer.Tests
             f.Frames(30);
             Assert.True(Game1.Player.Position.Z < -40, "the conveyor does not carry: " + Game1.Player.Position.Z);
 
-            // A lift waiting for the player starts when landed on and takes the player up.
-            Arena(150, () => game.factory.makeWorld_Block_3x1x3_Moving(Vector3.Zero, new Vector3(0, 400, 0), Vector3.Zero, Vector3.Zero, true, 4, 0));
+            // A lift built as Level1_5 builds its lifts waits for the player, takes the player up
+            // and comes back.
+            Arena(150, () =>
+            {
+                game.factory.makeWorld_Grass_4x4(new Vector3(0, -100, 0));
+                game.factory.makeWorld_Block_3x1x3_Moving(new Vector3(500, 50, 0), new Vector3(500, 450, 0), Vector3.Zero, Vector3.Zero, true, 4, 0, false);
+            });
+            Entity3D lift = EntityFactory.Entities[1];
             f.Frames(60);
-            Assert.True(Game1.Player.Position.Y > 250, "the lift does not carry: " + Game1.Player.Position.Y);
+            Assert.Equal(new Vector3(500, 50, 0), lift.Position);
+            f.Run(() => Game1.Player.Teleport(new Vector3(500, 200, 0)));
+            Assert.True(f.FramesUntil(() => Game1.Player.Position.Y > 500, 200), "the lift does not carry: " + Game1.Player.Position.Y);
+            Assert.True(f.FramesUntil(() => lift.Position.Y == 50, 300), "the lift does not come back: " + lift.Position.Y);
         }
 
         [Fact]
@@ -226,17 +235,17 @@ namespace _3D_Platformer.Tests
         [Fact]
         public void J5i_ResettingTheStagePutsEverythingBack()
         {
-            // Level1_5's first lift is made at (900, 450, -1200) and moves at once.
+            // Level1_5's sliding block is made at (2900, 1400, -2800) and moves at once.
             f.PlayStage(0, 4);
-            Platform_Moving lift = EntityFactory.Entities.OfType<Platform_Moving>().First();
+            Platform_Moving block = EntityFactory.Entities.OfType<Platform_Moving>().First(m => m.Position.Y == 1400);
             f.Frames(30);
-            Assert.NotEqual(new Vector3(900, 450, -1200), lift.Position);
+            Assert.NotEqual(new Vector3(2900, 1400, -2800), block.Position);
             f.Run(() =>
             {
                 Game1.Player.Teleport(new Vector3(0, 5000, 0));
                 game.resetLevel();
             });
-            Assert.Equal(new Vector3(900, 450, -1200), lift.Position);
+            Assert.Equal(new Vector3(2900, 1400, -2800), block.Position);
             Assert.Equal(game.CurrentLevel.startPosition, Game1.Player.Position);
             Assert.Equal(0, game.levelTimer);
         }
