@@ -57,13 +57,14 @@ namespace _3D_Platformer
         }
 
         /// <summary>
-        /// oneShot as in makeMoving_wOffset: without it the platform travels its path there and
-        /// back, waiting for the player when the stage asks; with it, it runs its path and jumps
-        /// back to the start (Platform_Moving's oneShot).
+        /// oneShot as in makeMoving_wOffset. While loop is set and oneShot is not, the platform
+        /// travels its path and back over and over, waiting for the player when the stage asks;
+        /// with oneShot set or loop not, it runs its path once and jumps back to the start
+        /// instead of travelling back (Platform_Moving's oneShot).
         /// </summary>
-        private void makeMoving(string name, Vector3 dimensions, PlatformType platformType, Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot)
+        private void makeMoving(string name, Vector3 dimensions, PlatformType platformType, Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot, bool loop)
         {
-            if (!oneShot)
+            if (loop && !oneShot)
                 Entities.Add(new Platform_Moving(position, load(name), dimensions, platformType, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, game));
             else
                 Entities.Add(new Platform_Moving(position, load(name), dimensions, platformType, movePos2, movePos3, movePos4, moveSpeed, restTime, 0f, true, game));
@@ -317,44 +318,44 @@ namespace _3D_Platformer
             make("Cloud_400x50x200", new Vector3(400, 50, 200), PlatformType.Normal, position);
         }
 
-        public void makeWorld_Block_2x1x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
+        public void makeWorld_Block_2x1x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false, bool loop = true)
         {
-            makeMoving("Block_2x1x2", new Vector3(200, 100, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
+            makeMoving("Block_2x1x2", new Vector3(200, 100, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot, loop);
         }
 
-        public void makeWorld_Block_2x2x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
+        public void makeWorld_Block_2x2x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false, bool loop = true)
         {
-            makeMoving("Block_2x2x2", new Vector3(200, 200, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
+            makeMoving("Block_2x2x2", new Vector3(200, 200, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot, loop);
         }
 
-        public void makeWorld_Block_2x2x4_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
+        public void makeWorld_Block_2x2x4_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false, bool loop = true)
         {
-            makeMoving("Block_2x2x4", new Vector3(200, 200, 400), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
+            makeMoving("Block_2x2x4", new Vector3(200, 200, 400), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot, loop);
         }
 
-        public void makeWorld_Block_2x6x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
+        public void makeWorld_Block_2x6x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false, bool loop = true)
         {
-            makeMoving("Block_2x6x2", new Vector3(200, 600, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
+            makeMoving("Block_2x6x2", new Vector3(200, 600, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot, loop);
         }
 
-        public void makeWorld_Block_3x1x3_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
+        public void makeWorld_Block_3x1x3_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false, bool loop = true)
         {
-            makeMoving("Block_3x1x3", new Vector3(300, 100, 300), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
+            makeMoving("Block_3x1x3", new Vector3(300, 100, 300), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot, loop);
         }
 
-        public void makeWorld_Block_4x2x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
+        public void makeWorld_Block_4x2x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false, bool loop = true)
         {
-            makeMoving("Block_4x2x2", new Vector3(400, 200, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
+            makeMoving("Block_4x2x2", new Vector3(400, 200, 200), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot, loop);
         }
 
-        public void makeWorld_Bouncy_2x1x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
+        public void makeWorld_Bouncy_2x1x2_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false, bool loop = true)
         {
-            makeMoving("Bouncy_2x1x2", new Vector3(200, 100, 200), PlatformType.Bouncy, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
+            makeMoving("Bouncy_2x1x2", new Vector3(200, 100, 200), PlatformType.Bouncy, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot, loop);
         }
 
-        public void makeWorld_MetalPlatform_3x3x3_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false)
+        public void makeWorld_MetalPlatform_3x3x3_Moving(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, bool waitForPlayer, float moveSpeed, float restTime, bool oneShot = false, bool loop = true)
         {
-            makeMoving("MetalPlatform_3x3x3", new Vector3(300, 300, 300), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot);
+            makeMoving("MetalPlatform_3x3x3", new Vector3(300, 300, 300), PlatformType.Normal, position, movePos2, movePos3, movePos4, waitForPlayer, moveSpeed, restTime, oneShot, loop);
         }
 
         public void makeWorld_Block_2x2x4_Moving_wOffset(Vector3 position, Vector3 movePos2, Vector3 movePos3, Vector3 movePos4, float moveSpeed, float restTime, float offsetTime, bool oneShot)

@@ -32,7 +32,7 @@ namespace _3D_Platformer {
             game.factory.makeWorld_Grass_4x2(new Vector3(0, 2400, 300));
             game.factory.makeWorld_Grass_4x2(new Vector3(0, 2000, 300));
             game.factory.makeWorld_Bouncy_2x1x2(new Vector3(0, 2650, -300));
-            // The final false is oneShot, passed without a name.
+            // The final false is passed without a name, unlike the loop: true calls in Level4_4.
             // Argument position decides what it sets.
             game.factory.makeWorld_Block_2x2x2_Moving(new Vector3(300, 2500, 0), new Vector3(300, 2500, 300),
                 Vector3.Zero, Vector3.Zero, false, 3f, 600f, false);

@@ -36,7 +36,7 @@ namespace _3D_Platformer {
             // The block shuttles from z = -2290 to -2100 at 3 units, beside the 8x4x4 lava at z =
             // -2400. Its meaning of 1000 comes from the factory and is not given here.
             game.factory.makeWorld_Block_4x2x2_Moving(new Vector3(1100, 150, -2290), new Vector3(1100, 150, -2100),
-                Vector3.Zero, Vector3.Zero, false, 3f, 1000f);
+                Vector3.Zero, Vector3.Zero, false, 3f, 1000f, loop: true);
             game.factory.makeWorld_Rock_2x1x2(new Vector3(1500, 150, -2000));
             game.factory.makeWorld_Rock_2x1x2(new Vector3(1700, 250, -2000));
             game.factory.makeWorld_Rock_2x1x2(new Vector3(1900, 350, -2000));
@@ -48,11 +48,11 @@ namespace _3D_Platformer {
             // middle one starts at the top and runs the other way, so neighbouring pillars
             // alternate heights.
             game.factory.makeWorld_Block_2x6x2_Moving(new Vector3(2300, 0, -2000), new Vector3(2300, 300, -2000),
-                Vector3.Zero, Vector3.Zero, false, 3f, 750f);
+                Vector3.Zero, Vector3.Zero, false, 3f, 750f, loop: true);
             game.factory.makeWorld_Block_2x6x2_Moving(new Vector3(2700, 300, -2000), new Vector3(2700, 0, -2000),
-                Vector3.Zero, Vector3.Zero, false, 3f, 750f);
+                Vector3.Zero, Vector3.Zero, false, 3f, 750f, loop: true);
             game.factory.makeWorld_Block_2x6x2_Moving(new Vector3(3100, 0, -2000), new Vector3(3100, 300, -2000),
-                Vector3.Zero, Vector3.Zero, false, 3f, 750f);
+                Vector3.Zero, Vector3.Zero, false, 3f, 750f, loop: true);
             game.factory.makeWorld_Rock_2x1x2(new Vector3(3500, 350, -2000));
             game.factory.makeWorld_Rock_2x1x2(new Vector3(3700, 350, -2000));
             game.factory.makeWorld_Rock_2x1x2(new Vector3(3900, 350, -2000));
@@ -67,9 +67,9 @@ namespace _3D_Platformer {
             game.factory.makeWorld_Rock_3x4x3(new Vector3(4550, 1200, -2300));
             game.factory.makeWorld_Rock_3x4x3(new Vector3(4550, 1200, -1700));
             game.factory.makeWorld_Block_2x6x2_Moving(new Vector3(4550, 700, -2250), new Vector3(4550, 700, -2350),
-                Vector3.Zero, Vector3.Zero, false, 3f, 2000f);
+                Vector3.Zero, Vector3.Zero, false, 3f, 2000f, loop: true);
             game.factory.makeWorld_Block_2x6x2_Moving(new Vector3(4550, 700, -1750), new Vector3(4550, 700, -1650),
-                Vector3.Zero, Vector3.Zero, false, 3f, 2000f);
+                Vector3.Zero, Vector3.Zero, false, 3f, 2000f, loop: true);
             // Upper return path at y = 1350 to 1400 heading back toward -X.
             game.factory.makeWorld_Rock_2x1x2(new Vector3(4600, 1350, -1450));
             game.factory.makeWorld_Rock_2x1x2(new Vector3(4600, 1350, -1250));
@@ -79,13 +79,13 @@ namespace _3D_Platformer {
             game.factory.makeWorld_Lava_8x4x4(new Vector3(3500, 1200, -1250));
             game.factory.makeWorld_Lava_8x4x4(new Vector3(2700, 1200, -1250));
             game.factory.makeWorld_Block_4x2x2_Moving(new Vector3(3600, 1275, -950), new Vector3(3600, 1275, -1150),
-                Vector3.Zero, Vector3.Zero, false, 3f, 1500f);
+                Vector3.Zero, Vector3.Zero, false, 3f, 1500f, loop: true);
             game.factory.makeWorld_Rock_2x1x2(new Vector3(3500, 1375, -1250));
             game.factory.makeWorld_Rock_2x1x2(new Vector3(3300, 1375, -1250));
             game.factory.makeWorld_Block_4x2x2_Moving(new Vector3(3200, 1275, -1550), new Vector3(3200, 1275, -1350),
-                Vector3.Zero, Vector3.Zero, false, 3f, 1500f);
+                Vector3.Zero, Vector3.Zero, false, 3f, 1500f, loop: true);
             game.factory.makeWorld_Block_4x2x2_Moving(new Vector3(2800, 1275, -1550), new Vector3(2800, 1275, -1350),
-                Vector3.Zero, Vector3.Zero, false, 3f, 1500f);
+                Vector3.Zero, Vector3.Zero, false, 3f, 1500f, loop: true);
 
             game.factory.makeWorld_Rock_2x1x2(new Vector3(2700, 1375, -1250));
             game.factory.makeWorld_Rock_2x1x2(new Vector3(2500, 1375, -1250));
@@ -103,20 +103,20 @@ namespace _3D_Platformer {
             game.factory.makeWorld_Lava_4x4x8(new Vector3(2100, 1550, 350));
             game.factory.makeWorld_Lava_4x4x8(new Vector3(2100, 1550, 1150));
             game.factory.makeWorld_Block_2x2x4_Moving(new Vector3(1800, 1450, 250), new Vector3(2000, 1450, 250),
-                Vector3.Zero, Vector3.Zero, false, 4f, 1000f);
+                Vector3.Zero, Vector3.Zero, false, 4f, 1000f, loop: true);
             game.factory.makeWorld_Block_4x2x2_Moving(new Vector3(1800, 1450, 550), new Vector3(2000, 1450, 550),
-                Vector3.Zero, Vector3.Zero, false, 4f, 1000f);
+                Vector3.Zero, Vector3.Zero, false, 4f, 1000f, loop: true);
             game.factory.makeWorld_Block_2x2x4_Moving(new Vector3(1800, 1450, 850), new Vector3(2000, 1450, 850),
-                Vector3.Zero, Vector3.Zero, false, 4f, 1000f);
+                Vector3.Zero, Vector3.Zero, false, 4f, 1000f, loop: true);
 
             game.factory.makeWorld_Lava_4x4x8(new Vector3(1300, 1550, 1550));
             game.factory.makeWorld_Lava_4x4x8(new Vector3(1300, 1550, 2350));
             game.factory.makeWorld_Block_2x2x4_Moving(new Vector3(1400, 1450, 1450), new Vector3(1600, 1450, 1450),
-                Vector3.Zero, Vector3.Zero, false, 4f, 1000f);
+                Vector3.Zero, Vector3.Zero, false, 4f, 1000f, loop: true);
             game.factory.makeWorld_Block_4x2x2_Moving(new Vector3(1400, 1450, 1750), new Vector3(1600, 1450, 1750),
-                Vector3.Zero, Vector3.Zero, false, 4f, 1000f);
+                Vector3.Zero, Vector3.Zero, false, 4f, 1000f, loop: true);
             game.factory.makeWorld_Block_2x2x4_Moving(new Vector3(1400, 1450, 2050), new Vector3(1600, 1450, 2050),
-                Vector3.Zero, Vector3.Zero, false, 4f, 1000f);
+                Vector3.Zero, Vector3.Zero, false, 4f, 1000f, loop: true);
 
             game.factory.makeWorld_Rock_2x1x2(new Vector3(1850, 1500, 2250));
             game.factory.makeWorld_Rock_2x1x2(new Vector3(1950, 1500, 2450));
