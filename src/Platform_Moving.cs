@@ -112,26 +112,26 @@ namespace _3D_Platformer
                             Game1.Player.Move(new Vector3(0, this.Velocity.Y, 0));
 
 
-                        // Snaps when within moveSpeed on a moving axis, otherwise float steps
-                        // could overshoot forever. Example: speed 4, target x 100, position 97
-                        // gives a teleport to 100.
+                        // Snaps when within one step (that axis's part of moveSpeed) on a moving
+                        // axis, otherwise float steps could overshoot forever. Example: speed 4,
+                        // target x 100, position 97 gives a teleport to 100.
                         if (Velocity.X != 0)
-                        if (targetPos.X - moveSpeed < Position.X &&
-                            targetPos.X + moveSpeed > Position.X)
+                        if (targetPos.X - Math.Abs(Velocity.X) < Position.X &&
+                            targetPos.X + Math.Abs(Velocity.X) > Position.X)
                         {
                             Teleport(targetPos);
                         }
 
                         if (Velocity.Y != 0)
-                        if (targetPos.Y - moveSpeed < Position.Y &&
-                            targetPos.Y + moveSpeed > Position.Y)
+                        if (targetPos.Y - Math.Abs(Velocity.Y) < Position.Y &&
+                            targetPos.Y + Math.Abs(Velocity.Y) > Position.Y)
                         {
                             Teleport(targetPos);
                         }
 
                         if (Velocity.Z != 0)
-                        if (targetPos.Z - moveSpeed < Position.Z &&
-                            targetPos.Z + moveSpeed > Position.Z)
+                        if (targetPos.Z - Math.Abs(Velocity.Z) < Position.Z &&
+                            targetPos.Z + Math.Abs(Velocity.Z) > Position.Z)
                         {
                             Teleport(targetPos);
                         }

@@ -181,6 +181,29 @@ namespace _3D_Platformer.Tests
             f.Run(() => Game1.Player.Teleport(new Vector3(500, 200, 0)));
             Assert.True(f.FramesUntil(() => Game1.Player.Position.Y > 500, 200), "the lift does not carry: " + Game1.Player.Position.Y);
             Assert.True(f.FramesUntil(() => lift.Position.Y == 50, 300), "the lift does not come back: " + lift.Position.Y);
+
+            // A mover on a slant keeps its pace to the end: no frame moves it more than a step
+            // and the last snap.
+            Vector3 end = new Vector3(1500, 150, 0);
+            Arena(150, () =>
+            {
+                game.factory.makeWorld_Grass_4x4(new Vector3(0, -100, 0));
+                game.factory.makeWorld_Block_3x1x3_Moving(new Vector3(500, 50, 0), end, Vector3.Zero, Vector3.Zero, false, 4, 1000);
+            });
+            Entity3D slant = EntityFactory.Entities[1];
+            float longest = f.Run(() =>
+            {
+                float most = 0;
+                for (int i = 0; i < 300 && slant.Position != end; i++)
+                {
+                    Vector3 before = slant.Position;
+                    game.RunOneFrame();
+                    most = Math.Max(most, Vector3.Distance(before, slant.Position));
+                }
+                return most;
+            });
+            Assert.Equal(end, slant.Position);
+            Assert.True(longest <= 8, "the mover jumped " + longest);
         }
 
         [Fact]
