@@ -1150,7 +1150,7 @@ namespace _3D_Platformer
             animatedEffect.Parameters["Rim_Start"].SetValue(0.4f);
             animatedEffect.Parameters["Rim_End"].SetValue(1.0f);
             animatedEffect.Parameters["Rim_Multiplier"].SetValue(0.75f);
-            effect.Parameters["Rim_Color"].SetValue(CurrentLevel.RimLightColour.ToVector4());
+            animatedEffect.Parameters["Rim_Color"].SetValue(CurrentLevel.RimLightColour.ToVector4());
 
 
             foreach (ModelMesh mesh in entity3D.Model.Meshes)
