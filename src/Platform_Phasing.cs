@@ -56,14 +56,14 @@ namespace _3D_Platformer
         {
             if (offsetTimer > 0)
             {
-                offsetTimer -= gameTime.ElapsedGameTime.Milliseconds;
+                offsetTimer -= (float)gameTime.ElapsedGameTime.TotalMilliseconds;
                 if (offsetTimer < 0)
                     offsetTimer = 0;
             }
             else
                 if (triggered)
                 {
-                    phasingTimer -= gameTime.ElapsedGameTime.Milliseconds;
+                    phasingTimer -= (float)gameTime.ElapsedGameTime.TotalMilliseconds;
 
                     if (Active)
                     {
@@ -93,7 +93,7 @@ namespace _3D_Platformer
                         }
                         else
                         {
-                            Opacity = 0;
+                            Opacity = 1;
                             Active = true;
                             phasingTimer = activeTime;
 
