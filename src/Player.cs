@@ -287,6 +287,8 @@ namespace _3D_Platformer
                 // Recorded here, so a landing is detected only on frames where input is processed.
                 previousPlayerGroundState = playerGroundState;
             }
+            // No input is read while fading, so the stick counts as let go.
+            else if (game.Fading) gamePadState = new GamePadState();
             //world modifications                  
                       
                 //Force Max Velocity
