@@ -34,7 +34,7 @@ namespace _3D_Platformer
         public Vector3 targetPosition = Vector3.Zero;
 
         float horizontalAngle = 0.0f;
-        float verticalAngle = 1.3659099f;
+        float verticalAngle = verticalAngleMax;
         float zoom = 275f;
 
         public Matrix viewMatrix = Matrix.Identity;

@@ -73,9 +73,9 @@ namespace _3D_Platformer
             spriteBatch.Draw(pause, Vector2.Zero, Color.White);
 
             if (game.InvertedCamera)
-                spriteBatch.DrawString(game.spriteFont, "INVERTED", new Vector2(570,447), new Color(Color.White, (byte)128));
+                spriteBatch.DrawString(game.spriteFont, "INVERTED", new Vector2(570,447), new Color(Color.White, 128));
             else
-                spriteBatch.DrawString(game.spriteFont, "NORMAL", new Vector2(570, 447), new Color(Color.White, (byte)128));
+                spriteBatch.DrawString(game.spriteFont, "NORMAL", new Vector2(570, 447), new Color(Color.White, 128));
           
                 
             spriteBatch.End();
