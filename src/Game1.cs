@@ -137,7 +137,6 @@ namespace _3D_Platformer
 
         //audio player
         public AudioManager audioManager;
-        private Cue tempCue;
         private Cue currentMusic=null;
 
 
@@ -371,15 +370,13 @@ namespace _3D_Platformer
                 {
                     // Each track change fetches a fresh cue, and the CurrentMusic setter disposes
                     // the old one.
-                    tempCue = audioManager.soundBank.GetCue(trackName);
-                    CurrentMusic = tempCue;
+                    CurrentMusic = audioManager.soundBank.GetCue(trackName);
                 }
             }
             //No track name, music none
             else
             {
-                tempCue = audioManager.soundBank.GetCue("Silence");
-                CurrentMusic = tempCue;
+                CurrentMusic = audioManager.soundBank.GetCue("Silence");
             }
         }
 
@@ -801,63 +798,61 @@ namespace _3D_Platformer
         /// </summary>
         public void playLevel(int world, int level)
         {
-            Level newLevel1; //changed name to avoid overshadowing.
             if (world == 0)
             {
                 if (level == 0)
-                    newLevel1 = new Level1_1(this);
+                    newLevel = new Level1_1(this);
                 else if (level == 1)
-                    newLevel1 = new Level1_2(this);
+                    newLevel = new Level1_2(this);
                 else if (level == 2)
-                    newLevel1 = new Level1_3(this);
+                    newLevel = new Level1_3(this);
                 else if (level == 3)
-                    newLevel1 = new Level1_4(this);
+                    newLevel = new Level1_4(this);
                 else
-                    newLevel1 = new Level1_5(this);
+                    newLevel = new Level1_5(this);
             }
             else if (world == 1)
             {
                 if (level == 0)
-                    newLevel1 = new Level2_1(this);
+                    newLevel = new Level2_1(this);
                 else if (level == 1)
-                    newLevel1 = new Level2_2(this);
+                    newLevel = new Level2_2(this);
                 else if (level == 2)
-                    newLevel1 = new Level2_3(this);
+                    newLevel = new Level2_3(this);
                 else if (level == 3)
-                    newLevel1 = new Level2_4(this);
+                    newLevel = new Level2_4(this);
                 else
-                    newLevel1 = new Level2_5(this);
+                    newLevel = new Level2_5(this);
             }
             else if (world == 2)
             {
                 if (level == 0)
-                    newLevel1 = new Level3_1(this);
+                    newLevel = new Level3_1(this);
                 else if (level == 1)
-                    newLevel1 = new Level3_2(this);
+                    newLevel = new Level3_2(this);
                 else if (level == 2)
-                    newLevel1 = new Level3_3(this);
+                    newLevel = new Level3_3(this);
                 else if (level == 3)
-                    newLevel1 = new Level3_4(this);
+                    newLevel = new Level3_4(this);
                 else
-                    newLevel1 = new Level3_5(this);
+                    newLevel = new Level3_5(this);
             }
             else
             {
                 if (level == 0)
-                    newLevel1 = new Level4_1(this);
+                    newLevel = new Level4_1(this);
                 else if (level == 1)
-                    newLevel1 = new Level4_2(this);
+                    newLevel = new Level4_2(this);
                 else if (level == 2)
-                    newLevel1 = new Level4_3(this);
+                    newLevel = new Level4_3(this);
                 else if (level == 3)
-                    newLevel1 = new Level4_4(this);
+                    newLevel = new Level4_4(this);
                 else
-                    newLevel1 = new Level4_5(this);
+                    newLevel = new Level4_5(this);
             }
             fading = true;
             // The level is only queued here. It becomes current when the fade finishes and the
             // state becomes Loading.
-            newLevel = newLevel1;
             newGameState = GameState.Loading; 
             // The timer restarts before the new level shows, so fade time is not counted.
             levelTimer = 0.0f;
@@ -1078,7 +1073,6 @@ namespace _3D_Platformer
                     part.Effect = effect;
                     effect.Parameters["World"].SetValue(boneTransforms[mesh.ParentBone.Index] * Matrix.CreateRotationY(entity3D.rotationY) 
                         * Matrix.CreateRotationZ(entity3D.rotationZ) * Matrix.CreateTranslation(entity3D.Position));
-                    Matrix wIT = Matrix.Transpose(Matrix.Invert(boneTransforms[mesh.ParentBone.Index] * Matrix.CreateRotationY(0) * Matrix.CreateTranslation(entity3D.Position)));
                 }
                 mesh.Draw();
             }
@@ -1159,7 +1153,6 @@ namespace _3D_Platformer
                 {
                     part.Effect = animatedEffect;
                     effect.Parameters["World"].SetValue(boneTransforms[mesh.ParentBone.Index] * Matrix.CreateRotationY(entity3D.rotationY) * Matrix.CreateTranslation(entity3D.Position));
-                    Matrix wIT = Matrix.Transpose(Matrix.Invert(boneTransforms[mesh.ParentBone.Index] * Matrix.CreateRotationY(0) * Matrix.CreateTranslation(entity3D.Position)));
                 }
                 mesh.Draw();
             }
