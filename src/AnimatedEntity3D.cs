@@ -37,9 +37,6 @@ namespace _3D_Platformer
 
         public override void customUpdate(GameTime gameTime)
         {
-            Matrix[] bones = new Matrix[Model.Bones.Count];
-            Model.CopyAbsoluteBoneTransformsTo(bones);
-
             // The world matrix rotates around Y first and then translates, so the skeleton follows
             // the entity's heading and position.
             AnimationPlayer.Update(gameTime.ElapsedGameTime, true, Matrix.CreateRotationY(this.rotationY) * Matrix.CreateTranslation(this.Position));
@@ -57,9 +54,9 @@ namespace _3D_Platformer
             if (currentAnim == animName)
                 return;
 
-            AnimationClip idle = skinningData.AnimationClips[animName];
+            AnimationClip clip = skinningData.AnimationClips[animName];
 
-            AnimationPlayer.StartClip(idle);
+            AnimationPlayer.StartClip(clip);
             // Looping is set after StartClip.
             AnimationPlayer.Looping = looping;
             currentAnim = animName;
